@@ -1,3 +1,6 @@
+using System;
+
+
 namespace Writespace.Dialogs
 {
     internal static class StringExtensions
@@ -7,7 +10,7 @@ namespace Writespace.Dialogs
         /// </summary>
         public static int WordCount(this string text)
         {
-            return text.Split((char[]) null, System.StringSplitOptions.RemoveEmptyEntries).Length;
+            return text.Split((char[]) null, StringSplitOptions.RemoveEmptyEntries).Length;
         }
     }
 }

@@ -9,11 +9,11 @@ namespace Writespace.Dialogs.Properties
     /// </summary>
     internal sealed partial class Settings
     {
-        private static readonly Settings defaultInstance = (Settings) Synchronized(new Settings());
+        private static readonly Settings _defaultInstance = (Settings) Synchronized(new Settings());
 
         public static Settings Default
         {
-            get { return defaultInstance; }
+            get { return _defaultInstance; }
         }
 
         [UserScopedSetting]
