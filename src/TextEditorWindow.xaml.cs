@@ -53,7 +53,10 @@ namespace Writespace.Dialogs
             get { return MyTextBox.Text; }
             set
             {
+                // Setting the text is no edit, so IsModified stays as it was.
+                var isModified = IsModified;
                 MyTextBox.Text = value;
+                IsModified = isModified;
                 // Refreshes and flashes the status line because setting text programmatically
                 // raises no key or mouse event.
                 UpdateRowCol(true);
@@ -193,6 +196,13 @@ namespace Writespace.Dialogs
                         IsModified = true;
                         return;
                 }
+        }
+
+        private void MyTextBox_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            // Edits the text box handles itself (paste, cut, undo, Backspace, Delete) never reach
+            // MyTextBox_KeyDown, so every change of the text marks it modified here.
+            IsModified = true;
         }
 
         private void MyTextBox_PreviewKeyDown(object sender, KeyEventArgs e)
